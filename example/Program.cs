@@ -1,5 +1,6 @@
 // Plays the host's part: builds the game's three scenes in code and runs their frames from typed input.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -8,6 +9,9 @@ using UnityEngine.UI;
 public static class Program
 {
     static GameObject player;
+
+    // What Instantiate made: the obstacles and coins.
+    static IEnumerable<GameObject> Copies => Engine.objects.Where(o => o.name.EndsWith("(Clone)"));
 
     public static void Main(string[] args)
     {
@@ -47,7 +51,7 @@ public static class Program
             }
             Console.WriteLine($"frame {Engine.frame} | {Engine.scenes[Engine.scene]}"
                 + string.Concat(Engine.All<Text>().Select(t => " | " + t.text))
-                + string.Concat(Engine.objects.Where(o => o.name.EndsWith("(Clone)")).Select(o => $" | {o.name} {o.transform.position}")));
+                + string.Concat(Copies.Select(o => $" | {o.name} {o.transform.position}")));
         }
     }
 
@@ -60,7 +64,7 @@ public static class Program
     // The physics part: the player touches a live copy with that tag.
     static void Hit(string tag)
     {
-        var other = Engine.objects.FirstOrDefault(o => o.name.EndsWith("(Clone)") && o.tag == tag);
+        var other = Copies.FirstOrDefault(o => o.tag == tag);
         if (other == null) Console.WriteLine($"no live {tag}");
         else player.SendMessage("OnCollisionEnter2D", new Collision2D(other));
     }

@@ -146,7 +146,7 @@ namespace UnityEngine
 
         public void AddForce(Vector2 add)
         {
-            force = force + add;
+            force += add;
             Engine.Log($"force {add} on {gameObject.name}");
         }
     }
