@@ -61,10 +61,10 @@ public static class Program
         if (!Engine.objects.ToList().Any(o => o.SendMessage(method, args))) Console.WriteLine($"no {method} here");
     }
 
-    // The physics part: the player touches a live copy with that tag.
+    // The physics part: the player touches the first live object with that tag; the ground comes first.
     static void Hit(string tag)
     {
-        var other = Copies.FirstOrDefault(o => o.tag == tag);
+        var other = Engine.objects.FirstOrDefault(o => o.tag == tag);
         if (other == null) Console.WriteLine($"no live {tag}");
         else player.SendMessage("OnCollisionEnter2D", new Collision2D(other));
     }
@@ -79,6 +79,7 @@ public static class Program
         else if (scene == 1) Live("Story", typeof(main_stroy), typeof(Animator));
         else
         {
+            Live("Ground");
             var controller = Live("GameController", typeof(GameController)).GetComponent<GameController>();
             controller.BigFishPrefab = new GameObject("BigFish", typeof(Move)) { tag = "fish" };
             controller.SmallFishPrefab = new GameObject("SmallFish", typeof(Move)) { tag = "fish" };

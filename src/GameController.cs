@@ -34,12 +34,12 @@ public class GameController : MonoBehaviour
     //Coin Counter
     public int coin = 0;
     int de;
-    int ran = Random.Range(1, 10);
+    int ran;
     int casenum = 10;
 
     void Start()
     {
-
+        ran = Random.Range(1, 10);
     }
 
     void Update()

@@ -64,7 +64,6 @@ public class character : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         GetComponent<Animator>().Play("character_jump");
         // One upward force of 8000 is applied per accepted press.
         GetComponent<Rigidbody2D>().AddForce(Vector2.up * 8000);
-        jumpCount = 0;
     }
 
     //Slide function
@@ -86,10 +85,15 @@ public class character : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             GC.coin++;
             Destroy(coll.gameObject);
         }
-        if (coll.transform.tag.Equals("fish"))
+        else if (coll.transform.tag.Equals("fish"))
         {
             // One heart is lost per collision entry, not per frame of contact.
             hp-=1; 
+        }
+        else
+        {
+            // Anything else, such as the ground, ends the jump.
+            jumpCount = 0;
         }
     }
  

@@ -56,11 +56,11 @@ public class JobTests
     }
 
     [Fact]
-    public void PlayerJumpsSlidesAndSlidesOnTheButtonOnlyWhileThePointerIsDown()
+    public void PlayerJumpsOnceUntilItLandsSlidesAndSlidesOnTheButtonOnlyWhileThePointerIsDown()
     {
-        var output = Play("click ChangeScene_string Game\nUpArrow\nDownArrow\nDownArrow\n\nclick SlideBtn\npress\nclick SlideBtn\nrelease\nclick SlideBtn\n");
-        Assert.Contains("2: force (0, 8000) on Player", output);
-        Assert.Equal(new[] { "character_jump", "sliding", "sliding", "character_run", "character_slide", "character_slide", "sliding", "character_slide" },
+        var output = Play("click ChangeScene_string Game\nUpArrow\nDownArrow\nDownArrow\n\nclick SlideBtn\npress\nclick SlideBtn\nrelease\nclick SlideBtn\nUpArrow\nhit Untagged\nUpArrow\n");
+        Assert.Equal(new[] { "2", "13" }, Found(output, @"(\d+): force \(0, 8000\) on Player"));
+        Assert.Equal(new[] { "character_jump", "sliding", "sliding", "character_run", "character_slide", "character_slide", "sliding", "character_slide", "character_jump" },
             Found(output, @"Player plays (\w+)"));
     }
 

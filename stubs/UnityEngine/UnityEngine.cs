@@ -36,7 +36,10 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random();
         public static void InitState(int seed) => random = new System.Random(seed);
-        public static int Range(int min, int max) => random.Next(min, max);
+        internal static bool barred;
+        // As in the engine, a script's constructor and field initializers may not call it.
+        public static int Range(int min, int max) =>
+            barred ? throw new InvalidOperationException("Random.Range is not allowed in a constructor") : random.Next(min, max);
     }
 
     public static class Input
@@ -64,7 +67,9 @@ namespace UnityEngine
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
-            foreach (var type in types.Prepend(typeof(Transform))) Add((Component)Activator.CreateInstance(type));
+            Random.barred = true;
+            try { foreach (var type in types.Prepend(typeof(Transform))) Add((Component)Activator.CreateInstance(type)); }
+            finally { Random.barred = false; }
         }
 
         internal void Add(Component component)
