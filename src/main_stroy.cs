@@ -8,9 +8,9 @@ using UnityEngine.SceneManagement;
 public class main_stroy : MonoBehaviour
 {
     /// <summary>
-    /// The first step moves i to 2, so "main" plays only through a direct Playstory(1) call.
+    /// The first press moves step to 2, so "main" plays only through a direct Playstory(1) call.
     /// </summary>
-    int i = 1;
+    int step = 1;
     // Use this for initialization
     void Start()
     {
@@ -23,10 +23,10 @@ public class main_stroy : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Space))
         {
             // Space and Button step the same way. Reaching 10 loads scene 2.
-            i++;
-            if (i < 10)
+            step++;
+            if (step < 10)
             {
-                Playstory(i);
+                Playstory(step);
             }
             else
                 SceneManager.LoadScene(2);
@@ -34,10 +34,10 @@ public class main_stroy : MonoBehaviour
     }
     public void Button()
     {
-        i++;
-        if (i < 10)
+        step++;
+        if (step < 10)
         {
-            Playstory(i);
+            Playstory(step);
         }
         else
             SceneManager.LoadScene(2);
